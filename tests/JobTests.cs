@@ -54,5 +54,5 @@ public class JobTests
     public void SpawnerKnocksBackPlayer() => Play("OnCollisionEnter2D spawner", "(30.00, 0.00) False");
 
     [Fact]
-    public void CameraFollowsPlayer() => Play("OnCollisionEnter2D ohground up\n\n", "camera (0.00, 0.22)");
+    public void CameraFollowsPlayer() => Play("OnCollisionEnter2D ohground up\n\n\n\n", "camera (0.00, 0.66)");
 }

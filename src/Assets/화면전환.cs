@@ -4,7 +4,7 @@ public class 화면전환 : MonoBehaviour
 {
     public GameObject player; 
     public float cameraSpeed = 10.0f; 
-    public float yBoundaryBuffer = 5.0f; 
+    public float yBoundaryBuffer = 0.2f; 
 
     void Update()
     {
