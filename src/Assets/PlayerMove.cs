@@ -5,7 +5,7 @@ public class PlayerMove : MonoBehaviour
     public float movePower = 5.5f; 
     public float jumpPower = 15.0f; 
     private float originalJumpPower;
-    private float orrLayerJumpPower = 55.0f; 
+    private float ohGroundJumpPower = 55.0f; 
     private Rigidbody2D rigid;
     private bool isGrounded = false;
     private bool isOnORRLayer = false;
@@ -56,7 +56,7 @@ public class PlayerMove : MonoBehaviour
         if (collision.gameObject.layer == ohGroundLayer)
         {
             isGrounded = true;
-            jumpPower = orrLayerJumpPower; 
+            jumpPower = ohGroundJumpPower; 
         }
         else if (collision.gameObject.CompareTag("Ground"))
         {
@@ -70,7 +70,7 @@ public class PlayerMove : MonoBehaviour
         if (collision.gameObject.layer == ohGroundLayer)
         {
             isGrounded = true;
-            jumpPower = orrLayerJumpPower; 
+            jumpPower = ohGroundJumpPower; 
         }
         else if (collision.gameObject.CompareTag("Ground"))
         {
