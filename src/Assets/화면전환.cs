@@ -8,9 +8,9 @@ public class 화면전환 : MonoBehaviour
 
     void Update()
     {
-        Vector3 playerPosition = Camera.main.WorldToViewportPoint(player.transform.position);
+        Vector3 playerViewportPosition = Camera.main.WorldToViewportPoint(player.transform.position);
 
-        if (playerPosition.y < yBoundaryBuffer || playerPosition.y > 1 - yBoundaryBuffer)
+        if (playerViewportPosition.y < yBoundaryBuffer || playerViewportPosition.y > 1 - yBoundaryBuffer)
         {
             MoveCameraToPlayerY();
         }
